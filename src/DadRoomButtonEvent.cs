@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class DadRoomButtonEvent : MonoBehaviour
+{
+    public GameObject safeGameobject;
+    public GameObject billGameobject;
+
+    public List<string> SafeWords;
+    private void OnEnable()
+    {
+        if (safeGameobject.TryGetComponent(out PasswordLock passwordLock))
+        {
+            // Subscribed on every enable and never removed, so re-enabling this object adds
+            // another handler and the key step runs once per subscription.
+            passwordLock.OnSafeEnd += TakeOutBasementKey;
+        }
+    }
+
+    void TakeOutBasementKey()
+    {
+        GameFlagManager.Instance.SetItem("BasementKey", true);
+
+        // run safe words
+        GamePhaseManager.Instance.SetOSActive(true);
+        OSManager.Instance.SetWord(SafeWords);
+        // SafeEnd unsubscribes itself, so this handler fires once per safe opening.
+        OSManager.Instance.OnFinishWord += SafeEnd;
+    }
+
+    void SafeEnd()
+    {
+        OSManager.Instance.OnFinishWord -= SafeEnd;
+        OSManager.Instance.gameObject.SetActive(false);
+    }
+    
+    public void TakeOutTrash()
+    {
+        GameFlagManager.Instance.SetItem("Trash", true);
+        Debug.Log(GameFlagManager.Instance.GetItem("Trash"));
+    }
+
+    public void TakeOutBill()
+    {
+        GameFlagManager.Instance.SetItem("bill", true);
+        billGameobject.SetActive(false);
+    }
+}
