@@ -22,7 +22,7 @@ public class Day4Basement : PhaseList
     
     private bool _isInsuranceBeRead;
     /// <summary>
-    /// Never set to true in this class, so every OptionEnd call adds one to the count.
+    /// Set by the first OptionEnd, so the choice counts once.
     /// </summary>
     private bool _isBeOption;
     
@@ -61,6 +61,7 @@ public class Day4Basement : PhaseList
     {
         if (!_isBeOption)
         {
+            _isBeOption = true;
             _currentWordCount++;
             CheckIsOver();
         }

@@ -102,35 +102,32 @@ public class Day4Begin : PhaseList
     }
 
     /// <summary>
-    /// Counts only while _isSafeBeChoose is true. Otherwise finishing the safe leaves the count
-    /// unchanged.
+    /// The safe, the bill and the trash bag each count once, the first time.
     /// </summary>
     public void OnSafeEnd()
     {
         // 保险箱是否被打开，是就进入下一个阶段，要在讲述结束以后执行
-        if (_isSafeBeChoose)
+        if (!_isSafeBeChoose)
         {
+            _isSafeBeChoose = true;
             OnEndNormalTalk();
         }
     }
 
-    /// <summary>
-    /// The opposite rule from the safe: counts only while _isBillBeChoose is false.
-    /// </summary>
     public void OnBillChooseEnd()
     {
-        // 第一次查看账单，不进入下一个阶段
         if (!_isBillBeChoose)
         {
+            _isBillBeChoose = true;
             OnEndNormalTalk();
         }
     }
 
     public void OnTrashChooseEnd()
     {
-        // 第一次查看垃圾袋，不进入下一个阶段
         if (!_isTrashBeChoose)
         {
+            _isTrashBeChoose = true;
             OnEndNormalTalk();
         }
     }
