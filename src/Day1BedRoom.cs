@@ -125,9 +125,9 @@ public class Day1BedRoom : PhaseList
         if (isLook)
         {
             cameraLook.SetActive(true);
-            // Reparenting under the close-up manager keeps the camera view visible while that
-            // overlay is active.
-            cameraLook.transform.SetParent(CloseUpManager.Instance.transform);
+            // Reparenting under the close-up panel keeps the camera view visible while that
+            // overlay is active. CloseUpManager.Instance is only set once the panel has been shown.
+            cameraLook.transform.SetParent(GamePhaseManager.Instance.closeUpObject.transform);
         }
         else
         {

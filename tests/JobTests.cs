@@ -102,13 +102,13 @@ public class JobTests
     }
 
     [Fact]
-    public void Day1BedRoom_EachOfTheThreeCountsOnce()
+    public void Day1BedRoom_EachOfTheThreeCountsOnce_TheCameraLookShowsOverTheCloseUp()
     {
         Play(Day1Start + " " + Day1Opening + " OS OS Camera Camera OS OS Transition Transition");
         Assert.Equal("BedRoom", Background);
-        Play(Talks("OldCamera", "OldCamera") + " Passport");
-        Assert.True(_game.Shown("PassportView"));
-        Play("CloseUp CloseUp");
+        Play(Talks("OldCamera", "OldCamera") + " Camera Passport");
+        Assert.True(_game.Shown("PassportView") && _game.Shown("BedRoomLook"));
+        Play("Camera CloseUp CloseUp");
         Assert.False(_game.Shown("CloseUp"));
         Assert.True(_game.Shown("BedRoom"));
         Play("FamilyPortrait CloseUp CloseUp");
