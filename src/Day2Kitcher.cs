@@ -153,6 +153,8 @@ public class Day2Kitcher : PhaseList
     {
         GamePhaseManager.Instance.SetOSActive(true);
         OSManager.Instance.SetWord(OSwords);
+        // The options stay shown under the thoughts: a second click must not hook OnAlive twice.
+        OSManager.Instance.OnFinishWord -= OnAlive;
         OSManager.Instance.OnFinishWord += OnAlive;
     }
 

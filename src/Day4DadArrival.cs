@@ -70,12 +70,15 @@ public class Day4DadArrival : PhaseList
         {
             GamePhaseManager.Instance.SetOSActive(true);
             OSManager.Instance.SetWord(OSword2);
+            // The options stay shown under the thoughts: a second click must not hook twice.
+            OSManager.Instance.OnFinishWord -= DiedEnd2;
             OSManager.Instance.OnFinishWord += DiedEnd2;
         }
         else
         {
             GamePhaseManager.Instance.SetOSActive(true);
             OSManager.Instance.SetWord(OSword3);
+            OSManager.Instance.OnFinishWord -= AliveEnd;
             OSManager.Instance.OnFinishWord += AliveEnd;
         }
     }

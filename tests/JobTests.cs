@@ -147,6 +147,7 @@ public class JobTests
     [Theory]
     [InlineData("Die Transition Transition", "GAME OVER")]
     [InlineData("Live OS OS Transition Transition", "Buttons: Door, Mom, Brother, Camera")]
+    [InlineData("Live Live OS OS Transition Transition", "Buttons: Door, Mom, Brother, Camera")]
     public void Day2Kitchen_TalksAndThoughtsLeadToTheOptions(string option, string outcome)
     {
         Play("Day2 Transition Transition " + Talks("OldCamera", "Phone") + " GoHall " + Talks("Dad", "Mom", "Brother", "Sister") + " OS OS Transition Transition " + Talks("Mom"));
@@ -231,6 +232,7 @@ public class JobTests
     [InlineData(true, "Die OS OS", "GAME OVER")]
     [InlineData(false, "Live OS OS", "GAME OVER")]
     [InlineData(true, "Live OS OS", "OS: [Day4_End OSwords 1/2]")]
+    [InlineData(true, "Live Live OS OS", "OS: [Day4_End OSwords 1/2]")]
     public void Day4DadArrives_TheOptionAndTheTrashDecide(bool trash, string option, string outcome)
     {
         Play(Day4DadArrives);
