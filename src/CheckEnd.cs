@@ -7,11 +7,16 @@ public class CheckEnd : MonoBehaviour
     public List<Button> buttons = new List<Button>();
 
     /// <summary>
-    /// Buttons are only ever disabled here, never re-enabled, so a flag set after the first enable
-    /// does not restore a button already turned off.
+    /// Every enable starts from all buttons on, so an item taken since an earlier enable turns its
+    /// button back on.
     /// </summary>
     private void OnEnable()
     {
+        foreach (var button in buttons)
+        {
+            button.interactable = true;
+        }
+
         if (!GameFlagManager.Instance.GetItem("bill"))
         {
             buttons[0].interactable = false;

@@ -12,8 +12,8 @@ public class DadRoomButtonEvent : MonoBehaviour
     {
         if (safeGameobject.TryGetComponent(out PasswordLock passwordLock))
         {
-            // Subscribed on every enable and never removed, so re-enabling this object adds
-            // another handler and the key step runs once per subscription.
+            // Removed before it is added, so re-enabling this object keeps one handler.
+            passwordLock.OnSafeEnd -= TakeOutBasementKey;
             passwordLock.OnSafeEnd += TakeOutBasementKey;
         }
     }

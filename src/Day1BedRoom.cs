@@ -29,8 +29,8 @@ public class Day1BedRoom : PhaseList
         TransitionManager.Instance.SetWord(transtionWords);
         TransitionManager.Instance.OnFinishWord += OnFinishTranstion;
 
-        // Flags are reset on every enable, but _currentWordCount is not, so re-entering the scene
-        // keeps the earlier count.
+        // The count is reset with the flags, so re-entering the scene cannot count an item twice.
+        _currentWordCount = 0;
         _isPassportBeRead = false;
         _isFamilyBeRead = false;
         _isOldCameraLook = false;

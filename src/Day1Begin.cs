@@ -56,8 +56,8 @@ public class Day1Begin : PhaseList
         GamePhaseManager.Instance.SetOSActive(true);
         CurrentMap = newMap;
         
-        // Subscribes on every map change; NextPhase removes it only once, so repeated changes
-        // leave extra subscriptions.
+        // Each handler is removed before it is added, so repeated map changes hook it once.
+        OSManager.Instance.OnFinishWord -= InstanceOnOnFinishWord;
         OSManager.Instance.OnFinishWord += InstanceOnOnFinishWord;
         // An empty thought list leaves the OS panel shown with whatever words it already had.
         if (this.OSwords.Count > 0)
@@ -73,8 +73,10 @@ public class Day1Begin : PhaseList
             // objects holding a Day1HumanTalk get switched back off.
             if (VARIABLE.TryGetComponent(out Day1HumanTalk day1HumanTalk))
             {
+                day1HumanTalk.OnFinishWord -= ReceiverFinishTalk;
                 day1HumanTalk.OnFinishWord += ReceiverFinishTalk;
                 
+                day1HumanTalk.OnFinishTalk -= EndTalk;
                 day1HumanTalk.OnFinishTalk += EndTalk;
                 VARIABLE.SetActive(false);
             }

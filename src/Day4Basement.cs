@@ -111,9 +111,8 @@ public class Day4Basement : PhaseList
 
     public void CheckIsOver()
     {
-        // >= lets counts above six still advance, so NextPhase can run again on each later
-        // increment.
-        if (_currentWordCount >= _finishWordCount)
+        // == advances once, at exactly six; later increments do not call NextPhase again.
+        if (_currentWordCount == _finishWordCount)
         {
             NextPhase();
         }
