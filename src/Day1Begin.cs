@@ -66,19 +66,19 @@ public class Day1Begin : PhaseList
         }
         // 执行对话
     
-        foreach (var VARIABLE in humanTalks)
+        foreach (var talkObject in humanTalks)
         {
-            VARIABLE.SetActive(true);
+            talkObject.SetActive(true);
             // Each talk object is switched on so its component can be found, then off again; only
             // objects holding a Day1HumanTalk get switched back off.
-            if (VARIABLE.TryGetComponent(out Day1HumanTalk day1HumanTalk))
+            if (talkObject.TryGetComponent(out Day1HumanTalk day1HumanTalk))
             {
                 day1HumanTalk.OnFinishWord -= ReceiverFinishTalk;
                 day1HumanTalk.OnFinishWord += ReceiverFinishTalk;
                 
                 day1HumanTalk.OnFinishTalk -= EndTalk;
                 day1HumanTalk.OnFinishTalk += EndTalk;
-                VARIABLE.SetActive(false);
+                talkObject.SetActive(false);
             }
         }
     }
@@ -89,9 +89,9 @@ public class Day1Begin : PhaseList
         // phase later.
         OSManager.Instance.OnFinishWord -= InstanceOnOnFinishWord;
         
-        foreach (var VARIABLE in humanTalks)
+        foreach (var talkObject in humanTalks)
         {
-            if (VARIABLE.TryGetComponent(out Day1HumanTalk day1HumanTalk))
+            if (talkObject.TryGetComponent(out Day1HumanTalk day1HumanTalk))
             {
                 day1HumanTalk.OnFinishWord -= ReceiverFinishTalk;
                 day1HumanTalk.OnFinishTalk -= EndTalk;

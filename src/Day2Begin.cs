@@ -34,11 +34,11 @@ public class Day2Begin : PhaseList
         TransitionManager.Instance.SetWord(TransitionWords);
         TransitionManager.Instance.OnFinishWord += OnFinishTransition;
         
-        foreach (var VARIABLE in humanTalks)
+        foreach (var talkObject in humanTalks)
         {
-            if (VARIABLE.TryGetComponent(out Day1HumanTalk Day1HumanTalk))
+            if (talkObject.TryGetComponent(out Day1HumanTalk day1HumanTalk))
             {
-                Day1HumanTalk.OnFinishWord += ReceiverFinishTalk;
+                day1HumanTalk.OnFinishWord += ReceiverFinishTalk;
             }
         }
     }
@@ -89,9 +89,9 @@ public class Day2Begin : PhaseList
     {
         // Hides every map directly and skips base.NextPhase, calling the game phase manager
         // itself.
-        foreach (var VARIABLE in mapGameObjects)
+        foreach (var map in mapGameObjects)
         {
-            VARIABLE.SetActive(false);
+            map.SetActive(false);
         }
         GamePhaseManager.Instance.NextPhase();
     }

@@ -43,10 +43,10 @@ public class Day3Begin : PhaseList
         CurrentMap = 0;
         
         // 订阅对话进度
-        foreach (var VARIABLE in humanTalks)
+        foreach (var talkObject in humanTalks)
         {
-            if (VARIABLE != null &&
-                VARIABLE.TryGetComponent(out Day1HumanTalk day1HumanTalk))
+            if (talkObject != null &&
+                talkObject.TryGetComponent(out Day1HumanTalk day1HumanTalk))
             {
                 day1HumanTalk.OnFinishWord += OnFinishWord;
             }

@@ -64,9 +64,9 @@ public class Day3LivingRoomp : PhaseList
     {
         if (mapGameObjects.Count > 0)
         {
-            foreach (var VARIABLE in mapGameObjects)
+            foreach (var map in mapGameObjects)
             {
-                VARIABLE.SetActive(active);
+                map.SetActive(active);
             }
         }
         SetCurrentBeginBG(bgName);

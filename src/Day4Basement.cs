@@ -29,9 +29,9 @@ public class Day4Basement : PhaseList
 
     private void OnEnable()
     {
-        foreach (var VARIABLE in humanTalks)
+        foreach (var talkObject in humanTalks)
         {
-            if (VARIABLE.TryGetComponent(out Day1HumanTalk day1HumanTalk1))
+            if (talkObject.TryGetComponent(out Day1HumanTalk day1HumanTalk1))
             {
                 day1HumanTalk1.OnFinishWord += OnFinishTalk;
             }

@@ -60,9 +60,9 @@ public class Day4Begin : PhaseList
             TransitionManager.Instance.OnFinishWord -= GamePhaseManager.Instance.StartGame;
         }
         
-        foreach (var VARIABLE in humanTalks)
+        foreach (var talkObject in humanTalks)
         {
-            if (VARIABLE.TryGetComponent<Day1HumanTalk>(out var talk))
+            if (talkObject.TryGetComponent<Day1HumanTalk>(out var talk))
             {
                 // Day1HumanTalk raises OnFinishWord only on its first finish, so each normal talk
                 // adds to the count once.
