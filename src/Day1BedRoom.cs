@@ -27,7 +27,7 @@ public class Day1BedRoom : PhaseList
     {
         GamePhaseManager.Instance.SetTransitionObjectActive(true);
         TransitionManager.Instance.SetWord(transtionWords);
-        TransitionManager.Instance.OnFinishWord += OnFinishTranstion;
+        TransitionManager.Instance.OnFinishWord += OnFinishTransition;
 
         // The count is reset with the flags, so re-entering the scene cannot count an item twice.
         _currentWordCount = 0;
@@ -42,11 +42,11 @@ public class Day1BedRoom : PhaseList
         }
     }
 
-    private void OnFinishTranstion()
+    private void OnFinishTransition()
     {
         // Unsubscribe first so a later transition on the shared manager does not reopen this
         // scene's map.
-        TransitionManager.Instance.OnFinishWord -= OnFinishTranstion;
+        TransitionManager.Instance.OnFinishWord -= OnFinishTransition;
         mapGameObjects[0].SetActive(true);
         TransitionManager.Instance.gameObject.SetActive(false);
     }

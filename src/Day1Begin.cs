@@ -36,7 +36,7 @@ public class Day1Begin : PhaseList
         }
     }
 
-    private void InstanceOnOnFinishWord()
+    private void OnFinishOS()
     {
         OSManager.Instance.gameObject.SetActive(false);
     }
@@ -57,8 +57,8 @@ public class Day1Begin : PhaseList
         CurrentMap = newMap;
         
         // Each handler is removed before it is added, so repeated map changes hook it once.
-        OSManager.Instance.OnFinishWord -= InstanceOnOnFinishWord;
-        OSManager.Instance.OnFinishWord += InstanceOnOnFinishWord;
+        OSManager.Instance.OnFinishWord -= OnFinishOS;
+        OSManager.Instance.OnFinishWord += OnFinishOS;
         // An empty thought list leaves the OS panel shown with whatever words it already had.
         if (this.OSwords.Count > 0)
         {
@@ -87,7 +87,7 @@ public class Day1Begin : PhaseList
     {
         // Unhooking from the shared managers and talks before leaving stops them calling into this
         // phase later.
-        OSManager.Instance.OnFinishWord -= InstanceOnOnFinishWord;
+        OSManager.Instance.OnFinishWord -= OnFinishOS;
         
         foreach (var talkObject in humanTalks)
         {

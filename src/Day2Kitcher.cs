@@ -36,9 +36,9 @@ public class Day2Kitcher : PhaseList
         if (humanTalks[0] != null &&
             humanTalks[0].TryGetComponent(out Day1HumanTalk day1HumanTalk))
         {
-            // The first talk counts straight away; the OS branch inside OnFinishTransition only
+            // The first talk counts straight away; the OS branch inside OnFinishTalk only
             // matters when it is raised by the panel.
-            day1HumanTalk.OnFinishWord += OnFinishTransition;
+            day1HumanTalk.OnFinishWord += OnFinishTalk;
         }
         
         if (humanTalks[1] != null &&
@@ -61,23 +61,23 @@ public class Day2Kitcher : PhaseList
         
         GamePhaseManager.Instance.SetTransitionObjectActive(true);
         TransitionManager.Instance.SetWord(transitionWords);
-        TransitionManager.Instance.OnFinishWord += InstanceOnOnFinishWord;
+        TransitionManager.Instance.OnFinishWord += OnFinishTransition;
     }
 
-    private void InstanceOnOnFinishWord()
+    private void OnFinishTransition()
     {
-        TransitionManager.Instance.OnFinishWord -= InstanceOnOnFinishWord;
+        TransitionManager.Instance.OnFinishWord -= OnFinishTransition;
         TransitionManager.Instance.gameObject.SetActive(false);
         mapGameObjects[0].SetActive(true);
     }
     
-    private void OnFinishTransition()
+    private void OnFinishTalk()
     {
         if (OSManager.Instance)
         {
             // Removes itself from the OS panel when the mother's or brother's thoughts called it,
             // so one panel finish counts once.
-            OSManager.Instance.OnFinishWord -= OnFinishTransition;
+            OSManager.Instance.OnFinishWord -= OnFinishTalk;
             OSManager.Instance.gameObject.SetActive(false);
         }
        
@@ -93,14 +93,14 @@ public class Day2Kitcher : PhaseList
     {
         GamePhaseManager.Instance.SetOSActive(true);
         OSManager.Instance.SetWord(this.OSwordsMon);
-        OSManager.Instance.OnFinishWord += OnFinishTransition;
+        OSManager.Instance.OnFinishWord += OnFinishTalk;
     }
     
     public void OnFinishBrotherTalk()
     {
         GamePhaseManager.Instance.SetOSActive(true);
         OSManager.Instance.SetWord(this.OSwordsBrother);
-        OSManager.Instance.OnFinishWord += OnFinishTransition;
+        OSManager.Instance.OnFinishWord += OnFinishTalk;
     }
     
     private void OnFinishAllTalk()

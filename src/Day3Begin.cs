@@ -48,12 +48,12 @@ public class Day3Begin : PhaseList
             if (talkObject != null &&
                 talkObject.TryGetComponent(out Day1HumanTalk day1HumanTalk))
             {
-                day1HumanTalk.OnFinishWord += OnFinishWord;
+                day1HumanTalk.OnFinishWord += OnFinishTalk;
             }
         }
     }
 
-    private void OnFinishWord()
+    private void OnFinishTalk()
     {
         _currentWordCount++;
         // Checks the total after every talk line so the final thoughts can start from any source.

@@ -77,14 +77,14 @@ public class Day4Begin : PhaseList
         
         // specialTalk[0] is the bill talk and specialTalk[1] the trash talk. Both specialTalk and
         // specialButton need at least two entries or indexing throws.
-        if (specialTalk[0].TryGetComponent<Day1HumanTalk>(out var talk1))
+        if (specialTalk[0].TryGetComponent<Day1HumanTalk>(out var billTalk))
         {
-            talk1.OnFinishWord += OnBillTalkEnd;
+            billTalk.OnFinishWord += OnBillTalkEnd;
         }
         
-        if (specialTalk[1].TryGetComponent<Day1HumanTalk>(out var talk2))
+        if (specialTalk[1].TryGetComponent<Day1HumanTalk>(out var trashTalk))
         {
-            talk2.OnFinishWord += OnTrashTalkEnd;
+            trashTalk.OnFinishWord += OnTrashTalkEnd;
         }
     }
 
@@ -147,13 +147,13 @@ public class Day4Begin : PhaseList
         GamePhaseManager.Instance.SetOSActive(true);
         OSManager.Instance.SetWord(OSwords); // 设置文本
         // Subscribed here and removed in the handler, so each click gets one callback.
-        OSManager.Instance.OnFinishWord += InstanceOnOnFinishWord;
+        OSManager.Instance.OnFinishWord += OnFinishOS;
     }
     
     // 客厅黑色背景电视打开按钮
-    private void InstanceOnOnFinishWord()
+    private void OnFinishOS()
     {
-        OSManager.Instance.OnFinishWord -= InstanceOnOnFinishWord;
+        OSManager.Instance.OnFinishWord -= OnFinishOS;
         OSManager.Instance.gameObject.SetActive(false);
         buttonGameobject.SetActive(true);
     }

@@ -26,7 +26,7 @@ public class Day4DadArrival : PhaseList
         
         GamePhaseManager.Instance.SetTransitionObjectActive(true);
         TransitionManager.Instance.SetWord(transitionWords);
-        TransitionManager.Instance.OnFinishWord += InstanceOnOnFinishWord;
+        TransitionManager.Instance.OnFinishWord += OnFinishTransition;
     }
 
     private void OnTalkEnd()
@@ -34,9 +34,9 @@ public class Day4DadArrival : PhaseList
         optionObject.SetActive(true);
     }
 
-    private void InstanceOnOnFinishWord()
+    private void OnFinishTransition()
     {
-        TransitionManager.Instance.OnFinishWord -= InstanceOnOnFinishWord;
+        TransitionManager.Instance.OnFinishWord -= OnFinishTransition;
         TransitionManager.Instance.gameObject.SetActive(false);
         // Map 0 stays hidden until the transition text finishes.
         mapGameObjects[0].SetActive(true);
