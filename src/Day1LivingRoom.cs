@@ -17,14 +17,14 @@ public class Day1LivingRoom : PhaseList
         
         // The first thought set only closes the panel; the second set, after the camera, is what
         // advances.
-        OSManager.Instance.OnFinishWord += OnFinishOS2;
+        OSManager.Instance.OnFinishWord += OnFinishOS1;
         CameraManager.Instance.OnFinishCamera += OnFinishCameraLook;
         SetCurrentBeginBG(bgName);
     }
 
-    private void OnFinishOS2()
+    private void OnFinishOS1()
     {
-        OSManager.Instance.OnFinishWord -= OnFinishOS2;
+        OSManager.Instance.OnFinishWord -= OnFinishOS1;
         OSManager.Instance.gameObject.SetActive(false);
     }
     
@@ -33,10 +33,10 @@ public class Day1LivingRoom : PhaseList
         GamePhaseManager.Instance.SetOSActive(true);
         OSManager.Instance.SetWord(OSwords2);
         
-        OSManager.Instance.OnFinishWord += OnFinishOS;
+        OSManager.Instance.OnFinishWord += OnFinishOS2;
     }
     
-    private void OnFinishOS()
+    private void OnFinishOS2()
     {
         // The transition panel is shown before leaving so the next phase can fill in its words.
         GamePhaseManager.Instance.SetTransitionObjectActive(true);
@@ -54,7 +54,7 @@ public class Day1LivingRoom : PhaseList
     {
         // Drops the camera hook so a later camera finish does not replay the second thought set.
         CameraManager.Instance.OnFinishCamera -= OnFinishCameraLook;
-        OSManager.Instance.OnFinishWord -= OnFinishOS;
+        OSManager.Instance.OnFinishWord -= OnFinishOS2;
         OSManager.Instance.gameObject.SetActive(false);
         base.NextPhase();
     }
