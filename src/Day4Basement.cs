@@ -87,9 +87,9 @@ public class Day4Basement : PhaseList
         CloseUpManager.Instance.OnFinishWord -= OnFinishInsurance;
         CloseUpManager.Instance.gameObject.SetActive(false);
         
-        if (insuranceGameObject.TryGetComponent(out Button buttonHealth))
+        if (insuranceGameObject.TryGetComponent(out Button buttonInsurance))
         {
-            buttonHealth.interactable = true;
+            buttonInsurance.interactable = true;
         }
 
         // The close-up counts once, however many times it is reopened.

@@ -152,7 +152,7 @@ public class Day4End : PhaseList
         OSManager.Instance.gameObject.SetActive(false);
         GamePhaseManager.Instance.GameEnd(2);
     }
-    private void OnBroOption()
+    private void BroOption()
     {
         GamePhaseManager.Instance.SetOSActive(true);
         OSManager.Instance.SetWord(OSWordsEnd5);
@@ -218,7 +218,7 @@ public class Day4End : PhaseList
 
                 break;
             // Indexes 2 and 3 ignore buttonIndex and always end with 3.
-            case 2: OnBroOption();
+            case 2: BroOption();
                 break;
             case 3: SisterOption();
                 break;

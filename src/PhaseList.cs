@@ -29,7 +29,7 @@ public class PhaseList : MonoBehaviour
             }
         }
         // Casts the enum, so e.g. a bgName with value 2 makes mapGameObjects[2] the current map.
-        CurrentMap = (int)(bgName);
+        CurrentMap = (int)bgName;
         SetCurrentBeginBG(bgName);
     }
 
